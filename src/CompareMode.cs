@@ -17,5 +17,15 @@ namespace SmartCodeProSP
         Less,
         LessEquals
     };
+
+    /// <summary>
+    /// CSVDataAdapter.Fill只读入ColumnName列与FilterValue按Compare比较成立的行
+    /// </summary>
+    public class CSVFillFilter
+    {
+        public string ColumnName;
+        public CompareMode Compare;
+        public string FilterValue;
+    }
     #endregion
 }
