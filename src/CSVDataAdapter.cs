@@ -42,16 +42,13 @@ namespace SmartCodeProSP
                 string line = reader.ReadLine();
                 if (line == null)
                     return;
-                string[] cells = line.Split(',');
-                foreach (string cell in cells)
+                foreach (string cell in line.Split(','))
                     table.Columns.Add(hasHeader ? cell : null);
                 if (hasHeader)
                     line = reader.ReadLine();
 
                 for (; line != null; line = reader.ReadLine())
                 {
-                    if (line == "")
-                        continue;
                     DataRow row = table.NewRow();
                     row.ItemArray = line.Split(',');
                     if (!IsMatch(row))
