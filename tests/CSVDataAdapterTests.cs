@@ -22,7 +22,7 @@ public class CSVDataAdapterTests
         return new CSVFillFilter { ColumnName = column, Compare = compare, FilterValue = value };
     }
 
-    static string Cities(DataTable table)
+    internal static string Cities(DataTable table)
     {
         return string.Join(",", table.Rows.Cast<DataRow>().Select(r => r["县市名"]));
     }

@@ -23,8 +23,7 @@ public class SearchEnginTests
                 if (f is ShowResultForm)
                     seen = ((ShowResultForm)f).txtShow.Text;
                 else if (f is RegionListForm)
-                    seen = string.Join(",", ((DataTable)f.Controls.OfType<DataGrid>().Single().DataSource)
-                        .Rows.Cast<DataRow>().Select(r => r["县市名"]));
+                    seen = CSVDataAdapterTests.Cities((DataTable)f.Controls.OfType<DataGrid>().Single().DataSource);
                 else
                     seen = f.Text;
                 f.Close();
