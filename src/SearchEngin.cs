@@ -489,7 +489,8 @@ namespace SmartCodeProSP
             #region 检测和截取数据位数
             if (!IsInputCondition(sfzNumber))
                 return;
-            if (!IsNumber(sfzNumber))
+            // An 18-character number may end in the check character X.
+            if (!IsNumber(sfzNumber.Length == 18 && sfzNumber.EndsWith("X", StringComparison.OrdinalIgnoreCase) ? sfzNumber.Substring(0, 17) : sfzNumber))
                 return;
             #endregion
 
@@ -542,7 +543,7 @@ namespace SmartCodeProSP
                 }
                 else
                 {
-                    // Input of 18 or more digits is used whole. Its check character is not
+                    // Input of 18 or more characters is used whole. Its check character is not
                     // recomputed.
                     newsfz = sfzNumber;
                 }
