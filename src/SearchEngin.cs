@@ -336,8 +336,6 @@ namespace SmartCodeProSP
             filter.FilterValue = ipaddress;
             da.Filters.Add(filter);
 
-            da.Filters.Add(filter);
-
             // Only Rows[0] is read below.
             da.Filters.ResultCount = 1;
 
