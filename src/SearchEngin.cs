@@ -113,18 +113,17 @@ namespace SmartCodeProSP
         {
             // Weights for the first 17 digits, taken in order.
             int[] qzwz = new int[] { 7, 9, 10, 5, 8, 4, 2, 1, 6, 3, 7, 9, 10, 5, 8, 4, 2 };
-            int tmp;
+            int sum = 0;
             String yz = "0";
-            tmp = 0;
             // Reads characters 0 to 16, so the input needs at least 17 characters, all digits, or
             // Convert throws.
             for (int i = 0; i <= 16; i++)
             {
-                tmp = tmp + Convert.ToInt32(sfzNumber.Substring(i, 1)) * qzwz[i];
+                sum = sum + Convert.ToInt32(sfzNumber.Substring(i, 1)) * qzwz[i];
             }
             // The weighted sum mod 11 picks the check character. For example, a sum of 123 gives
             // 123 % 11 = 2, which maps to "X".
-            switch (tmp % 11)
+            switch (sum % 11)
             {
                 case 0:
                     yz = "1";
