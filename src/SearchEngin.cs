@@ -506,15 +506,14 @@ namespace SmartCodeProSP
                 #region 查找记录
                 string newsfz;
                 StringBuilder result = new StringBuilder();
-                // The first 6 digits are the region code, matched exactly against 编码.
-                string tmp = sfzNumber.Substring(0, 6);
                 DataSet ds = new DataSet();
                 CSVDataAdapter da = new CSVDataAdapter(path, true);
 
                 CSVFillFilter filter = new CSVFillFilter();
                 filter.ColumnName = "编码";
                 filter.Compare = CompareMode.Equals;
-                filter.FilterValue = tmp;
+                // The first 6 digits are the region code, matched exactly against 编码.
+                filter.FilterValue = sfzNumber.Substring(0, 6);
                 da.Filters.Add(filter);
 
                 da.Filters.ResultCount = 1;
